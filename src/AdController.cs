@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class AdController : MonoBehaviour {
+
+	public static AdController adcontrol;
+	public string bannerID;
+	public string iadID;
+	public string leaderBoardID;
+	public string urlnavigate;
+
+	private AndroidJavaObject talrivan_ads;
+
+	private bool isLoaded = true;
+
+	private void Awake() {
+	}
+
+	// Use this for initialization
+	private void Start(){
+	}
+	
+	public void showBanner() {
+	}
+
+	public void hideBanner(){
+	}
+
+	public void reloadBanner(){
+	}
+
+	public void showPopup () {
+	}
+
+	public void showExitPopup(){
+	}
+
+	public void getIADState(){
+	}
+
+	public void share() {
+		talrivan_ads.Call ("share");
+	}
+
+	public void like() {
+	}
+	
+	public void finish() {
+	}
+	
+	public void navigate() {
+		talrivan_ads.Call ("navigate", urlnavigate);
+	}
+
+	public void signInLB(){
+		// Authentication is requested only when not already signed in, and its result is ignored.
+		if (!Social.localUser.authenticated) {
+			Social.localUser.Authenticate ((bool success) => {
+			});
+		}
+	}
+
+	public void updateScore(int score){
+		// Every score report and leaderboard view first calls signInLB. Report results are
+		// ignored.
+		signInLB();
+		Social.ReportScore (score, leaderBoardID, (bool success) => {
+		});
+	}
+
+	public void showLeaderBoard(){
+		signInLB();
+		Social.ShowLeaderboardUI ();
+	}
+}

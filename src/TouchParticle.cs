@@ -1,0 +1,26 @@
+using UnityEngine;
+using AlmeVik;
+
+public class TouchParticle : MonoBehaviour {
+
+    public GameObject particle;
+
+	void Awake () {
+	}
+	
+	void Start () 
+    {
+        // Subscribing in Start rather than Awake leaves TouchHandle time to set its instance.
+        TouchHandle.instance.getTouchProperty += ParticleFire;
+	}
+	
+    void ParticleFire(Vector3 pos, bool ye)
+    {
+        // Spawns the effect only for events whose flag is false.
+        if (ye == false)
+        {
+            transform.position = pos;
+            Instantiate(particle, pos, Quaternion.identity);
+        }
+    }
+}
