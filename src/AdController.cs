@@ -17,6 +17,7 @@ public class AdController : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start(){
+		talrivan_ads = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity");
 	}
 	
 	public void showBanner() {

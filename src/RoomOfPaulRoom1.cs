@@ -20,7 +20,6 @@ public class RoomOfPaulRoom1 : Scene
 
     protected override void initDone() 
     {
-        base.initDone();
         // Boxes are matched by exact GameObject name; a box that is missing or renamed stays null.
         ItemBox[] boxEx = this.GetComponentsInChildren<ItemBox>(false);
         counter = 0;
@@ -47,7 +46,8 @@ public class RoomOfPaulRoom1 : Scene
         // true includes inactive items, unlike the box search above, so hidden items are still
         // collected, reset and counted toward the win.
         itemArray = (IAnimate[])this.GetComponentsInChildren<PickableItem>(true);
-       
+        // Hidden last, so the box search above still sees the active boxes.
+        base.initDone();
     }
 
     public override void OnSceneLoaded()

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A terms-of-use popup; the back key closes it through FullScreen.
+/// </summary>
+public class TermOfUse : MonoBehaviour {
+
+	public void ClosePopup () {
+		gameObject.SetActive(false);
+	}
+}
