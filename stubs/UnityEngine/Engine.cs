@@ -165,7 +165,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("No coroutine started on " + owner.name + ": the object is inactive");
                 return;
             }
             Routine r = new Routine { owner = owner, body = body };
@@ -288,7 +288,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string name)
         {
             if (levels.ContainsKey(name)) Engine.pendingLevel = name;
-            else Debug.LogError("Level '" + name + "' couldn't be loaded");
+            else Debug.LogError("No level named " + name);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            Transform t = (obj as GameObject ?? ((Component)obj).gameObject).transform;
+            Transform t = ((GameObject)obj).transform;
             while (t.parent != null) t = t.parent;
             t.gameObject.kept = true;
         }
@@ -32,13 +32,12 @@ namespace UnityEngine
         }
 
         /// <summary>A copy of the object, its children and its components' fields, at the given place.</summary>
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = Copy(source, null, "(Clone)");
+            GameObject copy = Copy(original, null, "(Clone)");
             copy.transform.position = position;
             Engine.Wake(copy);
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+            return copy;
         }
 
         private static GameObject Copy(GameObject source, Transform parent, string suffix)
@@ -111,7 +110,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             if (!Engine.Broadcast(this, methodName, value))
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("No component of " + name + " has " + methodName);
         }
 
         /// <summary>Active objects only.</summary>
@@ -132,9 +131,10 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            for (Transform t = transform; t != null; t = t.parent)
-                if (t.GetComponent<T>() != null) return t.GetComponent<T>();
-            return default(T);
+            T found = default(T);
+            for (Transform t = transform; t != null && found == null; t = t.parent)
+                found = t.GetComponent<T>();
+            return found;
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -193,7 +193,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
     }
 
