@@ -35,15 +35,19 @@ public class LoadXmlImage : MonoBehaviour {
 		WWW picture = new WWW(new Uri(new Uri(xmlAddress), first.GetAttribute("image")).AbsoluteUri);
 		yield return picture;
 		if (picture.error == null) {
-			mySprite = Sprite.Create(picture.texture, new Rect(0, 0, picture.texture.width, picture.texture.height), new Vector2(0.5f, 0.5f));
+			mySprite = ToSprite(picture.texture);
 			GooglePlayId = first.GetAttribute("id");
 		}
 
 		picture = new WWW(new Uri(new Uri(xmlAddress), end.GetAttribute("image")).AbsoluteUri);
 		yield return picture;
 		if (picture.error == null) {
-			mySpriteEnd = Sprite.Create(picture.texture, new Rect(0, 0, picture.texture.width, picture.texture.height), new Vector2(0.5f, 0.5f));
+			mySpriteEnd = ToSprite(picture.texture);
 			GooglePlayIdEnd = end.GetAttribute("id");
 		}
+	}
+
+	static Sprite ToSprite (Texture2D texture) {
+		return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 	}
 }

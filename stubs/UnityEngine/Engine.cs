@@ -86,7 +86,7 @@ namespace UnityEngine
             StopInactiveRoutines();
         }
 
-        private static GameObject Root(GameObject g)
+        internal static GameObject Root(GameObject g)
         {
             Transform t = g.transform;
             while (t.parent != null) t = t.parent;

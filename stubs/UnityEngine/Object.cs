@@ -18,9 +18,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            Transform t = ((GameObject)obj).transform;
-            while (t.parent != null) t = t.parent;
-            t.gameObject.kept = true;
+            Engine.Root((GameObject)obj).kept = true;
         }
 
         public static Object[] FindObjectsOfType(Type type)
@@ -57,8 +55,6 @@ namespace UnityEngine
                 Copy(child.gameObject, copy.transform, "");
             return copy;
         }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
