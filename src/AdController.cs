@@ -61,15 +61,21 @@ public class AdController : MonoBehaviour {
 	}
 
 	public void updateScore(int score){
-		// Every score report and leaderboard view first calls signInLB. Report results are
-		// ignored.
-		signInLB();
+		// Sign-in is asynchronous, so a score report or leaderboard view waits for it to succeed.
+		// Report results are ignored.
+		if (!Social.localUser.authenticated) {
+			Social.localUser.Authenticate ((bool success) => { if (success) updateScore (score); });
+			return;
+		}
 		Social.ReportScore (score, leaderBoardID, (bool success) => {
 		});
 	}
 
 	public void showLeaderBoard(){
-		signInLB();
+		if (!Social.localUser.authenticated) {
+			Social.localUser.Authenticate ((bool success) => { if (success) showLeaderBoard (); });
+			return;
+		}
 		Social.ShowLeaderboardUI ();
 	}
 }

@@ -12,6 +12,7 @@ namespace AlmeVik{
 		private BoxCollider2D chooseArea;
 		private Vector3 originalPos;
 		private CircleCollider2D circleCol;
+		private Coroutine returning;
 
 		public abstract void prepare();
 
@@ -35,7 +36,8 @@ namespace AlmeVik{
 
 		public override void onPress () {
 			// The box is off and the circle is on only while dragging. They swap back after the
-			// return finishes.
+			// return finishes; a press during the return stops it.
+			if(returning != null) StopCoroutine(returning);
 			chooseArea.enabled = false;
 			circleCol.enabled = true;
 			startdrag();
@@ -47,7 +49,7 @@ namespace AlmeVik{
 		}
 
 		public override void onRelease () {
-			StartCoroutine(goBack());
+			returning = StartCoroutine(goBack());
 		}
 
 		IEnumerator goBack(){

@@ -16,17 +16,10 @@ namespace UnityEngine
         public const float frameTime = 1f / 60f;
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        private static readonly List<Routine> routines = new List<Routine>();
+        private static readonly List<Coroutine> routines = new List<Coroutine>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static bool loading;
         internal static string pendingLevel;
-
-        private class Routine
-        {
-            public MonoBehaviour owner;
-            public IEnumerator body;
-            public float until;
-        }
 
         public static void Report(string line) { Console.WriteLine(line); }
 
@@ -57,7 +50,7 @@ namespace UnityEngine
             Physics2D.Step();
             foreach (Behaviour b in Behaviours())
                 if (b.started && Active(b)) Call(b, "Update", null);
-            foreach (Routine r in routines.ToList())
+            foreach (Coroutine r in routines.ToList())
                 if (routines.Contains(r) && Ready(r)) Advance(r);
             foreach (Behaviour b in Behaviours())
                 if (Active(b)) b.Tick();
@@ -161,24 +154,27 @@ namespace UnityEngine
             return methods[(type, name)] = m;
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("No coroutine started on " + owner.name + ": the object is inactive");
-                return;
+                return null;
             }
-            Routine r = new Routine { owner = owner, body = body };
+            Coroutine r = new Coroutine { owner = owner, body = body };
             routines.Add(r);
             Advance(r);
+            return r;
         }
+
+        internal static void StopCoroutine(Coroutine r) { routines.Remove(r); }
 
         internal static void StopInactiveRoutines()
         {
             routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
         }
 
-        private static bool Ready(Routine r)
+        private static bool Ready(Coroutine r)
         {
             object wait = r.body.Current;
             if (wait is WaitForSeconds) return Time.time >= r.until;
@@ -186,7 +182,7 @@ namespace UnityEngine
             return true;
         }
 
-        private static void Advance(Routine r)
+        private static void Advance(Coroutine r)
         {
             bool more = false;
             try { more = r.body.MoveNext(); }

@@ -159,7 +159,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         /// <summary>Runs to the first yield; on an inactive object it logs an error and starts nothing.</summary>
-        public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+
+        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(routine); }
 
         public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time)); }
 
@@ -190,6 +192,14 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) { return children[index]; }
+    }
+
+    /// <summary>A running coroutine, as StartCoroutine hands it back.</summary>
+    public sealed class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator body;
+        internal float until;
     }
 
     public class WaitForEndOfFrame { }
