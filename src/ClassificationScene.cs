@@ -43,7 +43,6 @@ public class ClassificationScene : Scene {
     {
         base.initDone();
 
-        ItemBox[] boxes = GetComponentsInChildren<ItemBox>(false);
         // Passing true includes inactive items, so items hidden in an earlier round are still
         // found.
         itemArray = GetComponentsInChildren<PickableItem>(true);

@@ -64,7 +64,6 @@ public class LoadingScene : Scene {
     public void LoadingWin(LoadLevelType type )
     {
         this.type = type;
-        next = next;
     }
     public void Loading()
     {

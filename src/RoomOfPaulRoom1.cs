@@ -45,7 +45,7 @@ public class RoomOfPaulRoom1 : Scene
         }
         // true includes inactive items, unlike the box search above, so hidden items are still
         // collected, reset and counted toward the win.
-        itemArray = (IAnimate[])this.GetComponentsInChildren<PickableItem>(true);
+        itemArray = this.GetComponentsInChildren<PickableItem>(true);
         // Hidden last, so the box search above still sees the active boxes.
         base.initDone();
     }

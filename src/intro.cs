@@ -4,8 +4,7 @@ public class intro : MonoBehaviour {
 
 	void Start () 
     {
-        AudioSource sounds = GetComponent<AudioSource>();
-        sounds.PlayDelayed(1.5f);
+        GetComponent<AudioSource>().PlayDelayed(1.5f);
         // Plays the intro sound after 1.5 seconds and loads "gamescene" after 5 seconds.
         Invoke("NextScene", 5);
 	}
