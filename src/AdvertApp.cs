@@ -11,7 +11,7 @@ public class AdvertApp : ButtonOneClick {
 
 	public int howmanyUnit;
 	private int random;
-	private string x;
+	private string currentAppId;
 	private SpriteRenderer sr;
 
 	/// <summary>
@@ -19,7 +19,7 @@ public class AdvertApp : ButtonOneClick {
 	/// </summary>
 	public void ChangeAdvertUnit (){
 		random = Random.Range (0, actualProducts.Count);
-		x = actualProducts [random].app_id;
+		currentAppId = actualProducts [random].app_id;
 		sr.sprite = actualProducts [random].app_image;
 	}
 
@@ -46,7 +46,7 @@ public class AdvertApp : ButtonOneClick {
 
 	public override void run () {
 		// Opens the app_id from the most recent ChangeAdvertUnit.
-		Application.OpenURL (x);
+		Application.OpenURL (currentAppId);
 	}
 	
 }

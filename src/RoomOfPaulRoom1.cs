@@ -21,25 +21,25 @@ public class RoomOfPaulRoom1 : Scene
     protected override void initDone() 
     {
         // Boxes are matched by exact GameObject name; a box that is missing or renamed stays null.
-        ItemBox[] boxEx = this.GetComponentsInChildren<ItemBox>(false);
+        ItemBox[] boxes = this.GetComponentsInChildren<ItemBox>(false);
         counter = 0;
-        while (counter < boxEx.Length)
+        while (counter < boxes.Length)
         {
-            if (boxEx[counter].name == "RED")
+            if (boxes[counter].name == "RED")
             {
-                redBox = boxEx[counter];
+                redBox = boxes[counter];
             }
-            if (boxEx[counter].name == "BLUE")
+            if (boxes[counter].name == "BLUE")
             {
-                blueBox = boxEx[counter];
+                blueBox = boxes[counter];
             }
-            if (boxEx[counter].name == "CYAN")
+            if (boxes[counter].name == "CYAN")
             {
-                cyanBox = boxEx[counter];
+                cyanBox = boxes[counter];
             }
-            if (boxEx[counter].name == "PURPLE")
+            if (boxes[counter].name == "PURPLE")
             {
-                purpleBox = boxEx[counter];
+                purpleBox = boxes[counter];
             }
             counter++;
         }

@@ -14,10 +14,10 @@ public class TouchParticle : MonoBehaviour {
         TouchHandle.instance.getTouchProperty += ParticleFire;
 	}
 	
-    void ParticleFire(Vector3 pos, bool ye)
+    void ParticleFire(Vector3 pos, bool isTouchSomething)
     {
-        // Spawns the effect only for events whose flag is false.
-        if (ye == false)
+        // Spawns the effect only for touches that hit no collider.
+        if (isTouchSomething == false)
         {
             transform.position = pos;
             Instantiate(particle, pos, Quaternion.identity);
