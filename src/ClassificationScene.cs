@@ -181,15 +181,10 @@ public class ClassificationScene : Scene {
 
     public void HintNewItem()
     {
-        while (true)
-        {
-            // Picks a random remaining item. itemList must not be empty here.
-            counter = UnityEngine.Random.Range(0, itemList.Count);
-            refPick = itemList[counter] as PickableItem;
-
-                refPick.StartAnimate();
-            break;
-        }
+        // Picks a random remaining item. itemList must not be empty here.
+        counter = UnityEngine.Random.Range(0, itemList.Count);
+        refPick = itemList[counter] as PickableItem;
+        refPick.StartAnimate();
     }
 
     IEnumerator WinCoroutine()

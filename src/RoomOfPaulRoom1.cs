@@ -155,14 +155,9 @@ public class RoomOfPaulRoom1 : Scene
 
     public void HintNewItem()
     {
-        while (true)
-        {
-            // The int overload excludes the upper bound, so with 3 items left this picks 0, 1 or
-            // 2.
-            counter = UnityEngine.Random.Range(0, itemList.Count);
-            refPick=(itemList[counter]) as PickableItem;
-            refPick.StartAnimate();
-            break;
-        }
+        // The int overload excludes the upper bound, so with 3 items left this picks 0, 1 or 2.
+        counter = UnityEngine.Random.Range(0, itemList.Count);
+        refPick=(itemList[counter]) as PickableItem;
+        refPick.StartAnimate();
     }
 }
