@@ -33,9 +33,9 @@ public class GroupAnimate : ButtonOneClick, IAnimate
     {
         while (_isAnimating)
         {
-            // Scale swings between 1 and 1.05. Time.time * 0.05 takes 1 second to cover 0.05, so
-            // each half of the pulse lasts 1 second.
-            tf.localScale = new Vector3(1 + Mathf.PingPong(Time.time * 0.05f, scale), 1 + Mathf.PingPong(Time.time * 0.05f, scale), 1);
+            // Scale swings between 1 and 1 + scale. Time.time * scale takes 1 second to cover
+            // scale, so each half of the pulse lasts 1 second.
+            tf.localScale = new Vector3(1 + Mathf.PingPong(Time.time * scale, scale), 1 + Mathf.PingPong(Time.time * scale, scale), 1);
             yield return new WaitForEndOfFrame();
         }
     }
