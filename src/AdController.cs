@@ -60,22 +60,22 @@ public class AdController : MonoBehaviour {
 		}
 	}
 
-	public void updateScore(int score){
-		// Sign-in is asynchronous, so a score report or leaderboard view waits for it to succeed.
-		// Report results are ignored.
-		if (!Social.localUser.authenticated) {
-			Social.localUser.Authenticate ((bool success) => { if (success) updateScore (score); });
+	// Sign-in is asynchronous, so a score report or leaderboard view waits for it to succeed.
+	private void whenSignedIn(System.Action action){
+		if (Social.localUser.authenticated) {
+			action ();
 			return;
 		}
-		Social.ReportScore (score, leaderBoardID, (bool success) => {
-		});
+		Social.localUser.Authenticate ((bool success) => { if (success) action (); });
+	}
+
+	public void updateScore(int score){
+		// Report results are ignored.
+		whenSignedIn (() => Social.ReportScore (score, leaderBoardID, (bool success) => {
+		}));
 	}
 
 	public void showLeaderBoard(){
-		if (!Social.localUser.authenticated) {
-			Social.localUser.Authenticate ((bool success) => { if (success) showLeaderBoard (); });
-			return;
-		}
-		Social.ShowLeaderboardUI ();
+		whenSignedIn (Social.ShowLeaderboardUI);
 	}
 }
